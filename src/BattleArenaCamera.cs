@@ -1,5 +1,4 @@
 using UnityEngine;
-using Privitor.ManeuverMath;
 
 public class BattleArenaCamera : MonoBehaviour
 {

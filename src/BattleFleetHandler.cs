@@ -1,5 +1,4 @@
 using System;
-using Privitor.ManeuverMath;
 using UnityEngine;
 
 public class BattleFleetHandler

@@ -1,4 +1,3 @@
-using Privitor.ManeuverMath;
 using UnityEngine;
 
 /// <summary>
