@@ -144,7 +144,7 @@ namespace UnityEngine
 		public static void Label(Rect r, string text) { Control("Label", r, text, false); }
 		public static void Label(Rect r, GUIContent c) { Control("Label", r, c.text + (c.image != null ? " " + Name(c.image) : ""), false); }
 		public static void Label(Rect r, Texture t) { Control("Label", r, Name(t), false); }
-		public static void Label(Rect r, string text, GUIStyle style) { Control("Label", r, text, false); }
+		public static void Label(Rect r, string text, GUIStyle style) { Control("Label", r, text + (style.normal.background != null ? " " + Name(style.normal.background) : ""), false); }
 
 		public static bool Button(Rect r, string text) { return Control("Button", r, text, true); }
 		public static bool Button(Rect r, string text, GUIStyle style) { return Control("Button", r, text, true); }
