@@ -1,0 +1,30 @@
+using UnityEngine;
+using Xunit;
+
+public class IntroTests
+{
+	[Fact]
+	public void CaptionsFollowTheirTimersAndTheLastStepStartsOneBattle()
+	{
+		Game.Start("Intro");
+		Assert.False(Game.Shows(Text.introText[0]));
+		Game.Frames(150);
+		Assert.NotNull(Game.Drawn("Label", Text.introText[0]));
+		Assert.Null(Game.Drawn("Button", Text.introText[1]));
+		Game.Frames(30);
+		Game.ClickOn("Button", Text.introText[1]);
+		Game.Frames(10);
+		for (int caption = 2; caption <= 16; caption += 2)
+		{
+			if (caption == 2 || caption == 8 || caption == 12)
+				Game.Frames(10);
+			Assert.NotNull(Game.Drawn("Label", Text.introText[caption]));
+			Game.ClickOn("Button", Text.introText[caption + 1]);
+			Game.Frames(2);
+		}
+		Game.Frames(10);
+		Assert.Single(Game.Rpcs("StartNPCBattle"));
+		Assert.Equal("RPC StartNPCBattle(0)", Game.Rpcs("StartNPCBattle")[0]);
+		Assert.Contains("LOG LoadLevel Battle", Engine.log);
+	}
+}
