@@ -798,6 +798,8 @@ public class HomeSystem: uLink.MonoBehaviour {
 
 	private void sendInvites()
 	{
+		GameCore.inst.networkView.RPC("SendCrewApplication",GameCore.inst.sendMode,string.Join(",",selectedInvites));
+		suggestInvites = false;
 	}
 
 	public bool GetFriend(Rect position, string txt)

@@ -46,7 +46,7 @@ public class NewMercPage
 	{
 		// Maps screen pixels into GUI space; screen y grows upward, GUI y downward, hence the
 		// flip.
-		Vector2 mousePos = new Vector2(Input.mousePosition.x / GameCore.guiScaling.x + offset.x, (float)Screen.height - Input.mousePosition.y / GameCore.guiScaling.x + offset.y);
+		Vector2 mousePos = new Vector2(Input.mousePosition.x / GameCore.guiScaling.x + offset.x, (float)GameCore.originalHeight - Input.mousePosition.y / GameCore.guiScaling.x + offset.y);
 		UnityEngine.Debug.Log(mousePos + "  :  " + NewMercPage.sliderRect);
 		// The tap area reaches 32 px above and below the drawn bar.
 		Rect hitRect = new Rect(NewMercPage.sliderRect.x, NewMercPage.sliderRect.y - 32f, NewMercPage.sliderRect.width, NewMercPage.sliderRect.height + 64f);
@@ -380,7 +380,7 @@ public class NewMercPage
 			long cheapest = -1L;
 			if (NewMercPage.newHires != null)
 			{
-				foreach (MercDataClient hire in NewMercPage.newHires)
+				foreach (MercDataClient hire in NewMercPage.newHires.ToArray())
 				{
 					if (cheapest == -1L || cheapest > hire.hireCost)
 					{

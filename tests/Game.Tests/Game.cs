@@ -45,12 +45,13 @@ public static class Game
 
 	public static bool Shows(string text) { return GUI.trace.Any(l => l.Contains(text.Replace("\n", "\\n"))); }
 
-	// The centre of the first control of a kind ending with text, in GUI coordinates.
+	// Taps the centre of the first control of a kind ending with text, then draws one more frame.
 	public static void ClickOn(string kind, string text)
 	{
 		string line = Drawn(kind, text);
 		Assert.True(line != null, kind + " " + text + " is not drawn");
 		string[] r = line.Substring(line.IndexOf('[') + 1, line.IndexOf(']') - line.IndexOf('[') - 1).Split(',');
 		Click(float.Parse(r[0]) + float.Parse(r[2]) / 2, float.Parse(r[1]) + float.Parse(r[3]) / 2);
+		Engine.Frame();
 	}
 }
