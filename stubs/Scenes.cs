@@ -56,13 +56,14 @@ public static class Scenes
 		foreach (string set in sets)
 			server.player[set.Substring(0, set.IndexOf('='))] = JsonNode.Parse(set.Substring(set.IndexOf('=') + 1));
 		BuildCore();
-		for (int i = 0; i < 5 && (UserPlayer.playerData == null || ConfigurationClient.weaponDat == null); i++)
+		for (int i = 0; i < 10 && (UserPlayer.playerData == null || ConfigurationClient.weaponDat == null); i++)
 			Engine.Frame();
 		if (scene == "Battle")
 		{
 			// As the intro's last step does: the server's answer loads the battle scene.
 			GameCore.inst.networkView.RPC("StartNPCBattle", GameCore.inst.sendMode, 0);
-			Engine.Frame();
+			for (int i = 0; i < uLink.Network.latency; i++)
+				Engine.Frame();
 		}
 		else
 			Build(scene);

@@ -1,6 +1,6 @@
 // Stand-in for the uLink networking library (not rebuilt): one in-process connection. An RPC sent by
 // the client prints `RPC name(args)` and is handed to the server stand-in; calls from the server are
-// delivered on the next frame to the client object that has a method of that name, as uLink delivers RPCs.
+// delivered after `latency` frames to the client object that has a method of that name, as uLink delivers RPCs.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -49,6 +49,9 @@ namespace uLink
 	{
 		static Dictionary<int, IServerHandler> servers = new Dictionary<int, IServerHandler>();
 		static List<KeyValuePair<string, object[]>> inbox = new List<KeyValuePair<string, object[]>>();
+		static List<int> due = new List<int>();
+		// Frames a call from the server takes to arrive.
+		public static int latency = 2;
 		internal static IServerHandler handler;
 		public static bool connected;
 
@@ -59,6 +62,8 @@ namespace uLink
 		public static bool Connect(string host, int port)
 		{
 			connected = false;
+			inbox.Clear();
+			due.Clear();
 			bool local = host == "localhost" || host.StartsWith("127.") || host == "::1";
 			if (!local || !servers.TryGetValue(port, out handler))
 			{
@@ -70,13 +75,23 @@ namespace uLink
 			return true;
 		}
 
-		// Called by the server stand-in: the call reaches the client on the next frame.
-		public static void SendToClient(string name, params object[] args) { inbox.Add(new KeyValuePair<string, object[]>(name, args)); }
+		// Called by the server stand-in: the call reaches the client `latency` frames later.
+		public static void SendToClient(string name, params object[] args)
+		{
+			inbox.Add(new KeyValuePair<string, object[]>(name, args));
+			due.Add(latency);
+		}
 
 		static void Deliver()
 		{
-			List<KeyValuePair<string, object[]>> batch = inbox;
-			inbox = new List<KeyValuePair<string, object[]>>();
+			List<KeyValuePair<string, object[]>> batch = new List<KeyValuePair<string, object[]>>();
+			for (int i = 0; i < inbox.Count; i++)
+				if (--due[i] <= 0)
+				{
+					batch.Add(inbox[i]);
+					inbox.RemoveAt(i);
+					due.RemoveAt(i--);
+				}
 			foreach (KeyValuePair<string, object[]> call in batch)
 			{
 				bool delivered = false;

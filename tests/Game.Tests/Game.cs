@@ -18,7 +18,7 @@ public static class Game
 		File.WriteAllText(PlayerPrefs.path, string.Empty);
 		PlayerPrefs.Reload();
 		Scenes.Start(scene, sets);
-		Frames(2);
+		Frames(3);
 	}
 
 	public static void Frames(int n)
@@ -36,6 +36,18 @@ public static class Game
 	public static void Type(string text)
 	{
 		Engine.TypeText(text);
+		Engine.Frame();
+	}
+
+	// Press, move in five steps while held, then release.
+	public static void Drag(float x1, float y1, float x2, float y2)
+	{
+		Click(x1, y1);
+		for (int step = 1; step <= 5; step++)
+		{
+			Scenes.Hold(x1 + (x2 - x1) * step / 5, y1 + (y2 - y1) * step / 5);
+			Engine.Frame();
+		}
 		Engine.Frame();
 	}
 
