@@ -65,7 +65,10 @@ public class BattleArena : MonoBehaviour
 			}
 		}
 		foreach(int card in opponent.fleet)
-			BattleFleetHandler.inst.AddShipsFromCard(theirFleet, FleetComponentClient.getComponent(card/32), opponent);
+		{
+			for(int copy=0;copy<=((card/8)&3);copy++)
+				BattleFleetHandler.inst.AddShipsFromCard(theirFleet, FleetComponentClient.getComponent(card/32), opponent);
+		}
 		if(opponent.stationTurretPower + opponent.stationGunPower + opponent.stationFighterPower + opponent.stationMissilePower + opponent.stationArmourPower > 0)
 			BattleFleetHandler.inst.AddStation(theirFleet, FleetComponentClient.getComponent(0), opponent);
 	}
