@@ -41,5 +41,4 @@ public class ChassisDataClient
 	public int[] slots;
 	public int[] slotRanks;
 	public int[] linked;
-	public string defaultDesign;
 }

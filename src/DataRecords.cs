@@ -33,7 +33,6 @@ public class NewsEventClient
 /// </summary>
 public class TargetDataClient
 {
-	public string name;
 	public string[] shipDesigns;
 	public int[] fleet;
 	public int stationTurretPower;

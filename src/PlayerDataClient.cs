@@ -47,6 +47,6 @@ public class PlayerDataClient
 	public int DarkMatterPerLevel;
 	public float CashPerLevel;
 	public float XPGainRate;
-	public List<FacebookFriend> friends = new List<FacebookFriend>();
+	public Dictionary<string, FacebookFriend> facebookFriends = new Dictionary<string, FacebookFriend>();
 	public Dictionary<string, Texture> facebookImages = new Dictionary<string, Texture>();
 }

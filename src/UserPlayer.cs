@@ -54,16 +54,7 @@ public class UserPlayer
 	public static float XPGainRate { get { return playerData.XPGainRate; } }
 	public static Dictionary<string, Texture> facebookImages { get { return playerData.facebookImages; } }
 
-	public static Dictionary<string, FacebookFriend> facebookFriends
-	{
-		get
-		{
-			Dictionary<string, FacebookFriend> friends = new Dictionary<string, FacebookFriend>();
-			foreach(FacebookFriend f in playerData.friends)
-				friends[f.id] = f;
-			return friends;
-		}
-	}
+	public static Dictionary<string, FacebookFriend> facebookFriends { get { return playerData.facebookFriends; } }
 
 	/// <summary>
 	/// Fleet size grows by four cards with each of the five expansions.

@@ -22,7 +22,6 @@ namespace Server
 		public JsonNode player = Load("player.json");
 		public JsonNode config = Load("configuration.json");
 		public JsonNode world = Load("world.json");
-		public List<string> received = new List<string>();
 		System.Random draw = new System.Random(7);
 
 		static long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
@@ -47,7 +46,6 @@ namespace Server
 
 		public void OnRPC(string name, object[] args)
 		{
-			received.Add(name);
 			switch (name)
 			{
 				case "GetMercenaries":

@@ -151,6 +151,22 @@ public class ArmouryTests
 	}
 
 	[Fact]
+	public void AnOpenMissileRackListsOnlyAmmoWeaponsOfSizeTwo()
+	{
+		Game.Start("Armoury");
+		// The Striker (slots 2, 6 and 5) is the seventh entry.
+		Game.Click(850, 650);
+		Game.Frames(2);
+		Game.ClickOn("Button", Text.titleText[0]);
+		Assert.NotNull(Game.Drawn("Label", "Rocket"));
+		Assert.Null(Game.Drawn("Label", "Twin Blaster"));
+		string torpedo = GUI.trace[GUI.trace.IndexOf(Game.Drawn("Label", "Torpedo")) - 2];
+		Game.Click(940, float.Parse(torpedo.Split('[', ',')[2]) + 40);
+		Game.Frames(1);
+		Assert.Equal("6,7,5,-1", UserPlayer.ChassisDesigns[6]);
+	}
+
+	[Fact]
 	public void SlotsTakeTheirSizesAndOpenWithUpgrades()
 	{
 		Game.Start("Armoury");

@@ -70,6 +70,10 @@ public class CoreTests
 		Game.Frames(2);
 		Assert.Equal(18, TutorialRenderer.tutorialState);
 		Assert.True(Game.Shows(Text.tutorialText[57]));
+		// While 18 shows, fleet cards stay put.
+		string fleet = UserPlayer.FLEET;
+		Game.ClickOn("Texture", "<card0>");
+		Assert.Equal(fleet, UserPlayer.FLEET);
 	}
 
 	[Fact]
