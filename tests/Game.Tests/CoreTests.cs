@@ -77,6 +77,23 @@ public class CoreTests
 	}
 
 	[Fact]
+	public void HomeAndArmouryPromptsAdvanceOnTheirConditions()
+	{
+		// 59 waits for the pilots' first upgrade, which the sample player has made.
+		Game.Start("Home", "tutorialState=58");
+		Assert.True(Game.Shows(Text.resourceTutorial[1]));
+		Game.Click(500, 400);
+		Game.Frames(2);
+		Assert.Equal(60, TutorialRenderer.tutorialState);
+		Game.Start("Armoury", "tutorialState=26");
+		Assert.True(Game.Shows(Text.tutorialText[2]));
+		Game.Click(500, 400);
+		Assert.Equal(26, TutorialRenderer.tutorialState);
+		Game.ClickOn("Button", Text.titleText[1]);
+		Assert.Equal(27, TutorialRenderer.tutorialState);
+	}
+
+	[Fact]
 	public void NumbersAndDurationsUseTheTextUnits()
 	{
 		Assert.Equal("999", GameCore.normaliseValue(999));

@@ -48,6 +48,16 @@ public class HomeTests
 	}
 
 	[Fact]
+	public void NewsTilesScrollAsATicker()
+	{
+		Game.Start("Home");
+		string tile = GameCore.UnpackName((string)Scenes.server.player["NewsList"][0]["playerName"]) + Text.newsText[0] + "1.2" + Text.numberUnits[1];
+		float x = float.Parse(Game.Drawn("Box", tile).Split('[', ',')[1]);
+		Game.Frames(30);
+		Assert.Equal(x - 150, float.Parse(Game.Drawn("Box", tile).Split('[', ',')[1]), 0);
+	}
+
+	[Fact]
 	public void StatsShowTheRecordAndTheExpectedPoints()
 	{
 		Game.Start("Home");
