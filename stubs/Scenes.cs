@@ -109,7 +109,7 @@ public static class Scenes
 		gfx.unequipModule = new AudioClip("UnequipModule");
 		core.AddComponent<BuyPopup>();
 		core.AddComponent<TutorialRenderer>();
-		JsonNode config = Server.GameServer.Load("configuration.json");
+		JsonNode config = server.config;
 		gfx.weapons = WeaponPrefabs(config["weapons"].AsArray());
 		gfx.chassies = ChassisPrefabs(JsonSerializer.Deserialize<ChassisDataClient[]>(config["chassis"].ToJsonString(), json));
 	}

@@ -213,9 +213,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random(1);
-
-		public static void InitState(int seed) { rng = new System.Random(seed); }
+		static readonly System.Random rng = new System.Random(1);
 
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 	}
