@@ -740,7 +740,7 @@ public class FleetCore : uLink.MonoBehaviour {
 						Gfx.inst.SpeedUp();
 						UserPlayer.GotFreeStuff = true;
 						PlayerPrefs.SetInt("Victories",0);
-						PlayerPrefs.SetString("Retaliation","");
+						PlayerPrefs.SetString("Retaliations","");
 						PlayerPrefs.Save();
 						if(GameCore.canRateApp && UserPlayer.LEVEL >= 5)
 						{

@@ -299,6 +299,18 @@ public class GameCore : uLink.MonoBehaviour
 		TutorialRenderer.tutorialState = UserPlayer.playerData.tutorialState;
 	}
 
+	/// <summary>
+	/// One field of the record that the server changed; the rest stays as the client holds it.
+	/// </summary>
+	void ReceivePlayerField(string field, string value)
+	{
+		System.Reflection.FieldInfo f = typeof(PlayerDataClient).GetField(field);
+		f.SetValue(UserPlayer.playerData, JsonSerializer.Deserialize(value, f.FieldType, json));
+		if(field == "cards" || field == "FleetSizeRaw" || field == "MaxCardsRaw")
+			foreach(Object o in FindObjectsOfType(typeof(FleetCore)))
+				((FleetCore)o).refreshDeck();
+	}
+
 	void ReceiveConfiguration(string weapons, string chassis, string costs, string resourceLevels, string cards)
 	{
 		ConfigurationClient.weaponDat = JsonSerializer.Deserialize<WeaponDataClient[]>(weapons, json);

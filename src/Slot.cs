@@ -30,22 +30,34 @@ public class Slot : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fits the first unlocked weapon of this slot's size; module slots stay empty until chosen.
+	/// Fits the weapon just unlocked (ShipDesign.selectedWep) when it fits here, else the first unlocked
+	/// weapon of this slot's size; module slots otherwise stay empty until chosen.
 	/// </summary>
 	public void setDefault()
 	{
+		Weapon wanted = ShipDesign.selectedWep;
+		if(wanted != null && fits(wanted.size, wanted.ammo))
+		{
+			ShipDesign.selectedWep = null;
+			setWeapon(wanted);
+			return;
+		}
 		if(size == 5)
 			return;
 		foreach(WeaponDataClient w in ConfigurationClient.weaponDat)
 		{
 			bool unlocked = UserPlayer.WEAPONS[w.id] || (!w.isUpgrade && w.levelRequired <= UserPlayer.LEVEL);
-			bool fits = size == 6 ? w.size == 2 && w.ammo > 0 : w.size == size || (size == 4 && w.size == 2);
-			if(unlocked && fits)
+			if(unlocked && fits(w.size, w.ammo))
 			{
 				setWeapon(Gfx.inst.weapons[w.id]);
 				return;
 			}
 		}
+	}
+
+	bool fits(int weaponSize, int ammo)
+	{
+		return size == 6 ? weaponSize == 2 && ammo > 0 : weaponSize == size || (size == 4 && weaponSize == 2);
 	}
 
 	/// <summary>

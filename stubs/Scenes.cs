@@ -39,6 +39,7 @@ public static class Scenes
 		RequestManager.waiting = false;
 		ChatHandler.chatOpen = false;
 		ShipDesign.currentDesign = 0;
+		ShipDesign.selectedWep = null;
 		NewMercPage.newHires = null;
 		Time.timeSinceLevelLoad = 0;
 		uLink.Network.connected = false;
@@ -92,7 +93,7 @@ public static class Scenes
 		gc.cashTex = Tex("cash");
 		gc.tex = Tex("characters");
 		Gfx gfx = core.AddComponent<Gfx>();
-		gfx.cardTextures = Texes("card", 67);
+		gfx.cardTextures = Texes("card", 68);
 		gfx.extraCardTex = Texes("extra", 6);
 		gfx.pigs = Texes("pig", 14);
 		gfx.weaponTex = Tex("weapons");
@@ -211,8 +212,6 @@ public static class Scenes
 					intro.scientistAnims[i] = new GameObject("Scientist" + i).AddComponent<MeshRenderer>();
 				break;
 			case "Home":
-				if (PlayerPrefs.GetString("Retaliations", string.Empty).Length == 0)
-					PlayerPrefs.SetString("Retaliations", Packing.packLong(new long[] { 501 }));
 				go.AddComponent<HomeSystem>().cam = NewCamera("HomeCamera");
 				break;
 			case "Fleet":

@@ -84,6 +84,8 @@ namespace uLink
 
 		static void Deliver()
 		{
+			if (!connected)
+				return;
 			List<KeyValuePair<string, object[]>> batch = new List<KeyValuePair<string, object[]>>();
 			for (int i = 0; i < inbox.Count; i++)
 				if (--due[i] <= 0)

@@ -77,6 +77,9 @@ public class ArmouryTests
 		Assert.Equal(200000 - ConfigurationClient.costs[16], UserPlayer.Credits);
 		Assert.Equal(25, UserPlayer.DarkMatter);
 		Assert.Contains("LOG Record UnlockShip", Engine.log);
+		Game.Frames(1);
+		Assert.True(UserPlayer.CHASSIS[10]);
+		Assert.NotNull(Game.Drawn("Label", "LaserBomberRocket"));
 	}
 
 	[Fact]
@@ -93,9 +96,13 @@ public class ArmouryTests
 		Assert.Equal(28, UserPlayer.DarkMatter);
 		Game.Frames(2);
 		Assert.False(RequestManager.waiting);
+		Assert.Equal(3, UserPlayer.getChassisLevel(0, 0));
+		Game.Click(930, 135);
+		Assert.Equal("RPC UpgradeItemWithDM(7, 0, 0, 3, 2)", Game.Rpcs("UpgradeItemWithDM")[1]);
+		Game.Frames(2);
 		string rank = GUI.trace.Where(l => l.StartsWith("Button") && l.EndsWith(" +")).ElementAt(2);
 		Game.Click(930, float.Parse(rank.Split('[', ',')[2]) + 20);
-		Assert.Equal("RPC UpgradeItemWithDM(7, 0, 1, 0, 2)", Game.Rpcs("UpgradeItemWithDM")[1]);
+		Assert.Equal("RPC UpgradeItemWithDM(7, 0, 1, 0, 2)", Game.Rpcs("UpgradeItemWithDM")[2]);
 		Game.Start("Armoury", "LEVEL=12");
 		Game.ClickOn("Button", Text.titleText[1]);
 		Assert.Null(Game.Drawn("Label", Text.titleText[6]));
@@ -148,6 +155,19 @@ public class ArmouryTests
 		Game.Click(940, float.Parse(swarm.Split('[', ',')[2]) + 40);
 		Assert.Equal(new[] { "RPC UpgradeLevel(6, 15)" }, Game.Rpcs("UpgradeLevel"));
 		Assert.True(UserPlayer.WEAPONS[15]);
+	}
+
+	[Fact]
+	public void AnUnlockedWeaponIsFittedWhereItFits()
+	{
+		Game.Start("Armoury", "LEVEL=22", "Credits=300000");
+		Game.ClickOn("Button", Text.titleText[0]);
+		string booster = GUI.trace[GUI.trace.IndexOf(Game.Drawn("Label", "Shield Booster")) - 3];
+		Game.Click(940, float.Parse(booster.Split('[', ',')[2]) + 40);
+		Assert.Equal(new[] { "RPC UpgradeLevel(6, 11)" }, Game.Rpcs("UpgradeLevel"));
+		Game.Frames(1);
+		Assert.Equal("0,2,-1,11", UserPlayer.ChassisDesigns[0]);
+		Assert.Null(ShipDesign.selectedWep);
 	}
 
 	[Fact]

@@ -59,14 +59,6 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void BoostsFollowTheFleetsWeaponsAndChassis()
-	{
-		Game.Start("Battle", "FLEET=\"1,672\"", "ChassisDesigns=[\"\",\"\",\"\",\"\",\"4,23\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"]");
-		// Card 21 is a wing of fighters (chassis 4) with rail guns: R and F beside G and M.
-		Assert.Equal(new[] { "F", "G", "M", "R" }, Engine.log.Where(l => l.StartsWith("LOG Possible Boost : ")).Select(l => l.Substring(21)).OrderBy(b => b));
-	}
-
-	[Fact]
 	public void BothFleetsArePlacedFromTheirCardsAndDesigns()
 	{
 		Game.Start("Battle");

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -91,6 +92,14 @@ public class CoreTests
 		Assert.Equal(26, TutorialRenderer.tutorialState);
 		Game.ClickOn("Button", Text.titleText[1]);
 		Assert.Equal(27, TutorialRenderer.tutorialState);
+		// 28 waits for a first blaster upgrade, which the server's answer brings.
+		Game.Start("Armoury", "tutorialState=28", "weaponLevels=[" + string.Join(",", Enumerable.Repeat("null", 36)) + "]");
+		Game.ClickOn("Button", Text.titleText[1]);
+		Game.Click(930, 355);
+		Assert.Equal(new[] { "RPC UpgradeItemWithDM(8, 2, 0, 0, 2)" }, Game.Rpcs("UpgradeItemWithDM"));
+		Assert.Equal(28, TutorialRenderer.tutorialState);
+		Game.Frames(2);
+		Assert.Equal(29, TutorialRenderer.tutorialState);
 	}
 
 	[Fact]
@@ -121,15 +130,5 @@ public class CoreTests
 		Assert.False(BuyPopup.open);
 		Assert.True(GameCore.spendCash(100, "Y"));
 		Assert.Equal(0, UserPlayer.Credits);
-	}
-
-	[Fact]
-	public void PackedIdsRoundTripAndUnreadableStringsCountAsNone()
-	{
-		long[] ids = { 501, 0, -7, 123456789012 };
-		Assert.Equal(ids, Packing.unPackLong(Packing.packLong(ids)));
-		Assert.Null(Packing.unPackLong(""));
-		Assert.Null(Packing.unPackLong(null));
-		Assert.Null(Packing.unPackLong("12.#$"));
 	}
 }

@@ -69,6 +69,9 @@ public class FleetTests
 		Game.ClickOn("Button", Text.titleText[19] + "\n");
 		Assert.Equal(new[] { "RPC UpgradeLevel(0, 0)" }, Game.Rpcs("UpgradeLevel"));
 		Assert.Equal(25, UserPlayer.DarkMatter);
+		Game.Frames(1);
+		Assert.NotNull(Game.Drawn("Label", "(5/9)"));
+		Assert.Null(Game.Drawn("Button", Text.titleText[19] + "\n"));
 	}
 
 	[Fact]
@@ -86,12 +89,20 @@ public class FleetTests
 		Assert.Equal(2, GUI.trace.Count(l => l.StartsWith("Button") && l.EndsWith(" X")));
 		Game.ClickOn("Button", Text.buttonText[28]);
 		Assert.Equal(new[] { "RPC UpgradeItem(2, 17, 0, 0)", "RPC UpgradeItem(2, 13, 0, 0)" }, Game.Rpcs("UpgradeItem"));
+		Game.Frames(2);
+		Assert.Equal(28, UserPlayer.cards.Length);
+		Assert.DoesNotContain(512, UserPlayer.cards);
+		Assert.DoesNotContain(640, UserPlayer.cards);
+		Game.Start("Fleet", FullLibrary);
 		Game.ClickOn("Button", Text.dataBanksText[10]);
 		Game.ClickOn("Button", Text.buttonText[29]);
 		Assert.NotNull(Game.Drawn("Button", Text.dataBanksText[8]));
 		Game.ClickOn("Button", Text.dataBanksText[8]);
 		Assert.Equal(new[] { "RPC UpgradeLevel(1, 0)" }, Game.Rpcs("UpgradeLevel"));
 		Assert.Equal(25, UserPlayer.DarkMatter);
+		Game.Frames(1);
+		Assert.Equal(40, UserPlayer.MaxCards);
+		Assert.Null(Game.Drawn("Label", Text.buttonText[30]));
 	}
 
 	[Fact]
@@ -106,6 +117,8 @@ public class FleetTests
 		Game.ClickOn("Button", Text.dataBanksText[6] + FleetComponentClient.getComponentLongName(288) + Text.dataBanksText[7]);
 		Assert.Equal(new[] { "RPC UseUpgradeToken(288)" }, Game.Rpcs("UseUpgradeToken"));
 		Assert.False(UserPlayer.HasUpgradeToken);
+		Game.Frames(2);
+		Assert.Equal(290, UserPlayer.cards[7]);
 		Assert.Equal(Text.ELITE + "Falcon", FleetComponentClient.getComponentLongName(9 * 32 + 2));
 		Assert.Equal(Text.LEGENDARY + "Falcon", FleetComponentClient.getComponentLongName(9 * 32 + 8 + 7));
 	}
@@ -114,9 +127,11 @@ public class FleetTests
 	public void FreeCardsAfterThreeVictoriesThenNewAndBonusCards()
 	{
 		Game.Start("Fleet", "FLEET=\"2,0,41\"");
+		PlayerPrefs.SetString("Retaliations", Packing.packLong(new long[] { 501 }));
 		Game.ClickOn("Button", Text.buttonText[32]);
 		Assert.Equal(new[] { "RPC GetMoreCards(0)" }, Game.Rpcs("GetMoreCards"));
 		Assert.True(UserPlayer.GotFreeStuff);
+		Assert.Equal("", PlayerPrefs.GetString("Retaliations", "-"));
 		Game.Frames(1);
 		Assert.NotNull(Game.Drawn("Label", Text.dataBanksText[22]));
 		Assert.Equal(3, GameCore.inst.getNewCards().Count);
@@ -139,6 +154,9 @@ public class FleetTests
 			Game.ClickOn("Button", Text.dataBanksText[pack]);
 			Game.Frames(1);
 			Assert.NotNull(Game.Drawn("Label", Text.dataBanksText[23]));
+			// Five cards, packs 2-4 of level 20, 30 and 40 or more.
+			Assert.Equal(5, GameCore.inst.getNewCards().Count);
+			Assert.All(GameCore.inst.getNewCards(), c => Assert.InRange(FleetComponentClient.getComponent(c / 32).componentLevel, pack < 16 ? 0 : (pack - 12) * 5, 45));
 			Game.ClickOn("Button", Text.dataBanksText[26]);
 		}
 		Assert.Equal(new[] { "RPC GetMoreCards(1)", "RPC GetMoreCards(2)", "RPC GetMoreCards(3)", "RPC GetMoreCards(4)" }, Game.Rpcs("GetMoreCards"));

@@ -9,12 +9,14 @@ using Xunit;
 // Starts a scene as the host does, on a private PlayerPrefs file, and reads what the frames printed.
 public static class Game
 {
+	static string prefs = Path.GetTempFileName();
+
 	public static void Start(string scene, params string[] sets)
 	{
 		Engine.echo = false;
 		Screen.width = 1024;
 		Screen.height = 768;
-		PlayerPrefs.path = Path.GetTempFileName();
+		PlayerPrefs.path = prefs;
 		File.WriteAllText(PlayerPrefs.path, string.Empty);
 		PlayerPrefs.Reload();
 		Scenes.Start(scene, sets);

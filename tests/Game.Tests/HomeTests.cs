@@ -10,6 +10,9 @@ public class HomeTests
 	public void RetaliationPaysTheStoredCountAndRemembersTheTarget()
 	{
 		Game.Start("Home");
+		PlayerPrefs.SetString("Retaliations", Packing.packLong(new long[] { 501 }));
+		Application.LoadLevel("Home");
+		Game.Frames(2);
 		string first = (string)Scenes.server.player["NewsList"][0]["playerName"];
 		Assert.NotNull(Game.Drawn("Label", Offer(first, "2" + Text.numberUnits[1])));
 		Game.ClickOn("Button", Text.retaliateString[1] + "2");
@@ -41,8 +44,8 @@ public class HomeTests
 	[Fact]
 	public void RetaliationWithTooLittleDarkMatterSendsNothing()
 	{
-		Game.Start("Home", "DarkMatter=1");
-		Game.ClickOn("Button", Text.retaliateString[1] + "2");
+		Game.Start("Home", "DarkMatter=0");
+		Game.ClickOn("Button", Text.retaliateString[1] + "1");
 		Assert.Empty(Game.Rpcs("RetailiateAgainstPlayerCosted"));
 		Assert.True(BuyPopup.open);
 	}
@@ -140,13 +143,18 @@ public class HomeTests
 		Assert.Equal("RPC UpdatePlayer(1, 8000)", Game.Rpcs("UpdatePlayer")[0]);
 		Assert.Equal(50000 - 800, UserPlayer.Credits);
 		Assert.DoesNotContain(Engine.log, l => l.StartsWith("EXCEPTION"));
+		Game.Frames(1);
+		Assert.Equal(new long[] { 9001, 9002, 8000 }, UserPlayer.MERCENARIES.Select(m => m.id));
 		// Preparing the cooling mercenary costs 1/20 of its price per day pending, plus 1/20.
 		Game.ClickOn("Label", Text.mercText[8]);
 		Assert.Equal("RPC UpdatePlayer(3, 9002)", Game.Rpcs("UpdatePlayer")[1]);
 		Assert.Equal(50000 - 800 - 1000, UserPlayer.Credits);
+		Game.Frames(1);
+		Assert.Null(Game.Drawn("Label", Text.mercText[8]));
 		Game.ClickOn("Label", Text.mercText[7]);
 		Assert.Equal("RPC UpdatePlayer(2, 9001)", Game.Rpcs("UpdatePlayer")[2]);
-		Assert.Single(UserPlayer.MERCENARIES);
+		Game.Frames(1);
+		Assert.Equal(new long[] { 9002, 8000 }, UserPlayer.MERCENARIES.Select(m => m.id));
 	}
 
 	[Fact]

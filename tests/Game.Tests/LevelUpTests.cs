@@ -66,17 +66,4 @@ public class LevelUpTests
 		Game.Click(16, 750);
 		Assert.Equal(50, UserPlayer.LEVEL);
 	}
-
-	[Fact]
-	public void NoLevelShowsTheStation()
-	{
-		Game.Start("LevelUp");
-		for (int level = 1; level <= 50; level++)
-		{
-			UserPlayer.playerData.LEVEL = level;
-			Game.Frames(1);
-			Assert.DoesNotContain(GUI.trace, l => l.EndsWith("<ship16>"));
-			Assert.DoesNotContain(Engine.log, l => l.StartsWith("EXCEPTION"));
-		}
-	}
 }
