@@ -307,8 +307,13 @@ public class GameCore : uLink.MonoBehaviour
 		System.Reflection.FieldInfo f = typeof(PlayerDataClient).GetField(field);
 		f.SetValue(UserPlayer.playerData, JsonSerializer.Deserialize(value, f.FieldType, json));
 		if(field == "cards" || field == "FleetSizeRaw" || field == "MaxCardsRaw")
-			foreach(Object o in FindObjectsOfType(typeof(FleetCore)))
-				((FleetCore)o).refreshDeck();
+			refreshDecks();
+	}
+
+	static void refreshDecks()
+	{
+		foreach(Object o in FindObjectsOfType(typeof(FleetCore)))
+			((FleetCore)o).refreshDeck();
 	}
 
 	void ReceiveConfiguration(string weapons, string chassis, string costs, string resourceLevels, string cards)
@@ -336,8 +341,7 @@ public class GameCore : uLink.MonoBehaviour
 		List<int> library = new List<int>(UserPlayer.playerData.cards);
 		library.AddRange(newCards);
 		UserPlayer.playerData.cards = library.ToArray();
-		foreach(Object o in FindObjectsOfType(typeof(FleetCore)))
-			((FleetCore)o).refreshDeck();
+		refreshDecks();
 	}
 
 	void ReceiveChat(string sender, int rank, string message)

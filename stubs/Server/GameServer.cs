@@ -95,7 +95,7 @@ namespace Server
 				case "UpgradeItem":
 				case "UpgradeItemWithDM":
 				case "UpgradeLevel":
-					Change((int)args[0], (int)args[1], args);
+					Change(args);
 					// The client may ask again once this arrives.
 					uLink.Network.SendToClient("RequestDone");
 					break;
@@ -107,8 +107,9 @@ namespace Server
 		}
 
 		// Exactly the change an upgrade request names: (kind, index) or (kind, id, field, level).
-		void Change(int kind, int index, object[] args)
+		void Change(object[] args)
 		{
+			int kind = (int)args[0], index = (int)args[1];
 			if (kind == ServerUpgradeHandler.FLEET_SIZE || kind == ServerUpgradeHandler.LIBRARY_SIZE)
 			{
 				string field = kind == ServerUpgradeHandler.FLEET_SIZE ? "FleetSizeRaw" : "MaxCardsRaw";
