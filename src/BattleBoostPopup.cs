@@ -49,11 +49,11 @@ public class BattleBoostPopup
             {
                 int index = int.Parse(ships[j]);
 
-                chassisHash[index] = true;
-
                 string[] design = UserPlayer.ChassisDesigns[index].Split(',');
 
-                // Design field 0 is skipped; weapon slots of -1 are empty.
+                // Design field 0 is the chassis type; weapon slots of -1 are empty.
+                chassisHash[int.Parse(design[0])] = true;
+
                 for (int k = 1; k < design.Length; k++)
                 {
                     int weaponId = int.Parse(design[k]);

@@ -26,7 +26,7 @@ public class ChatHandler : MonoBehaviour
 	
 	/// <summary>
 	/// Builds an award notice from a packed name and a value string; ids 3 and 6, and any id whose
-	/// value fails to parse, add nothing.
+	/// value is formatted but fails to parse, add nothing.
 	/// </summary>
 	public static void GetAwardMessage(int awardId, string awardedName, string val)
 	{
@@ -50,9 +50,9 @@ public class ChatHandler : MonoBehaviour
 		}
 		if(awardId == 3)
 		{
+			Text.ChatAwards[3].Replace("%p", ret.senderName).Replace("%1", GameCore.normaliseValueLong(long.Parse(val)));
 			return;
 		}
-		Text.ChatAwards[3].Replace("%p", ret.senderName).Replace("%1", GameCore.normaliseValueLong(long.Parse(val)));
 		if(awardId == 4)
 		{
 			string name = ConfigurationClient.chassisDat[ int.Parse(val) ].chassisName;

@@ -307,8 +307,6 @@ public class FleetCore : uLink.MonoBehaviour {
 		{
 			
 			int [] requiredLevel = new int[] {9,19,29,39,49};
-			if(UserPlayer.LEVEL >= requiredLevel[maxfleet])
-			{
 				if(UserPlayer.LEVEL >= requiredLevel[maxfleet])
 				{
 					if(GUI.Button(new Rect(x,y,cardWid*5/2,cardHei-10),Text.titleText[19] + "\n") && ACTIVE)
@@ -333,7 +331,6 @@ public class FleetCore : uLink.MonoBehaviour {
 				
 				x += cardWid*5/2;
 				fleetWid += cardWid*5/2;
-			}
 		}
 		fleetArea.end();
 		if(cardsShown >= maxfleetUpgrades || UserPlayer.LEVEL >= 5)
@@ -873,7 +870,7 @@ public class FleetCore : uLink.MonoBehaviour {
 					y += 20;
 
 					GameCore.setFont(24);
-					if(deleteMode || GUI.Button(new Rect(x+200,y,150,75), Text.dataBanksText[24]))
+					if(!deleteMode && GUI.Button(new Rect(x+200,y,150,75), Text.dataBanksText[24]))
 					{
 						if(GameCore.spendDarkMatter(1, Text.dataBanksText[25]))
 						{

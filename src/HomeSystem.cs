@@ -1030,14 +1030,13 @@ public class HomeSystem: uLink.MonoBehaviour {
 					{
 
 						RequestManager.waiting = true;
-						// Clamping order: min is pulled down to max, max is capped at credits,
-						// then both are raised to at least 1000. As a result min can exceed max
-						// when credits are below min.
-						if(min > max)
-							min = max;
-						
+						// Clamping order: max is capped at credits, min is pulled down to max,
+						// then both are raised to at least 1000.
 						if(max > UserPlayer.Credits)
 							max = UserPlayer.Credits;
+						
+						if(min > max)
+							min = max;
 						
 						if(min < 1000)
 							min = 1000;

@@ -169,9 +169,9 @@ public class Intro : MonoBehaviour
 		
 		if(scrollPosition != null)
 		{
-			// With no look pose set, the camera's own transform is used, so the drift moves the
-			// camera directly.
-			if(lookPosition == null)
+			// The drift moves the camera itself from the pose it shows, so the scene's pose objects
+			// keep their places.
+			if(lookPosition != cam.transform)
 			{
 				lookPosition = cam.transform;
 			}
@@ -213,7 +213,7 @@ public class Intro : MonoBehaviour
 	
 	void lookAt(Transform look, float delta)
 	{
-		// This writes into the target Transform, so a scene pose object itself moves toward the
+		// lookPosition is the camera's own transform here, so only the camera moves toward the
 		// scroll target.
 		lookPosition.position = Vector3.Slerp(lookPosition.position, look.position, delta);
 		lookPosition.rotation = Quaternion.Slerp(lookPosition.rotation, look.rotation, delta);

@@ -172,8 +172,9 @@ public class ShipDesign : uLink.MonoBehaviour
             selectedSection = 0;
         currentDesign = dId;
         // Design strings are "chassisIndex,weaponId,..."; an empty string splits to one empty
-        // element, which stops the load before any chassis is destroyed.
-        string[] bits = UserPlayer.ChassisDesigns[currentDesign].Split(',');
+        // element, which stops the load before any chassis is destroyed. A null design (NEW!)
+        // starts the design's own chassis with empty slots.
+        string[] bits = (UserPlayer.ChassisDesigns[currentDesign] ?? "" + dId).Split(',');
         if (bits.Length == 0) return;
         if (bits[0].Equals(string.Empty)) return;
         // Every Chassis in the scene is destroyed, including any station preview, before the new
@@ -199,7 +200,7 @@ public class ShipDesign : uLink.MonoBehaviour
         string test = currentChassis.SaveToString();
         // Only a non-empty string that differs from the stored one is written, so an empty save
         // never wipes a stored design.
-        if (test != null && test.Length > 0 && !UserPlayer.ChassisDesigns[currentDesign].Equals(test))
+        if (test != null && test.Length > 0 && !test.Equals(UserPlayer.ChassisDesigns[currentDesign]))
         {
             UserPlayer.ChassisDesigns[currentDesign] = test;
         }
@@ -1187,8 +1188,6 @@ public class ShipDesign : uLink.MonoBehaviour
 		bool canPlayerH8 = true;
 		if (BuyPopup.open)
 			canPlayerH8 = false;
-		// rotateShip runs here, and again when the chat bar is collapsed, so the rest-snap counter
-		// can step twice in one GUI event.
 		rotateShip(canPlayerH8);
         int chatHeight = 50;
         int screenX = GameCore.originalWidth - 200 - 32 - 200;
@@ -1205,7 +1204,6 @@ public class ShipDesign : uLink.MonoBehaviour
             }
             else
 			{
-                rotateShip(canPlayerH8);
 				ChatHandler.inst.RenderRecentMessageBar(new Rect(screenWidth, screenBaseHeight + screenY, screenX, chatHeight));
 			}
 		}

@@ -48,6 +48,13 @@ public class ArmouryTests
 		// Slots above the chassis' rank and module upgrades are emptied, and the design is saved so.
 		Assert.Equal("7,12,12,8,-1,-1,-1", UserPlayer.ChassisDesigns[7]);
 		Assert.Contains("Sound SelectHex", Engine.log);
+		// A design never saved (NEW!) starts its own chassis and is saved from it.
+		Game.Start("Armoury", "ChassisDesigns=[\"0\",\"1\",\"2\",\"3\",\"4\",null,\"6\",\"7\",\"8\",\"9\",\"10\",\"11\",\"12\",\"13\",\"14\",\"15\",\"\"]");
+		Game.Click(850, 570);
+		Game.Frames(2);
+		Assert.Equal(5, Ship().id);
+		Assert.StartsWith("5,", UserPlayer.ChassisDesigns[5]);
+		Assert.DoesNotContain(Engine.log, l => l.StartsWith("EXCEPTION"));
 	}
 
 	[Fact]

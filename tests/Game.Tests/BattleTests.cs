@@ -22,6 +22,9 @@ public class BattleTests
 		Assert.Equal(3, GUI.trace.Count(l => l.EndsWith(Text.getBoost.Replace("\n", "\\n"))));
 		// G and M always; L, S and H from the fleet's lasers, scouts and frigates.
 		Assert.Equal(new[] { "G", "H", "L", "M", "S" }, Engine.log.Where(l => l.StartsWith("LOG Possible Boost : ")).Select(l => l.Substring(21)).OrderBy(b => b));
+		// Chassis boosts follow the chassis a design holds: design 0 holding chassis 12 offers A, not S.
+		Game.Start("Battle", "FLEET=\"1,0\"", "ChassisDesigns=[\"12,-1\"]");
+		Assert.Equal(new[] { "A", "G", "M" }, Engine.log.Where(l => l.StartsWith("LOG Possible Boost : ")).Select(l => l.Substring(21)).OrderBy(b => b));
 	}
 
 	[Fact]

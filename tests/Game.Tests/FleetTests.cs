@@ -179,6 +179,14 @@ public class FleetTests
 		Assert.Equal(30 - 5 - 1, UserPlayer.DarkMatter);
 		Game.Frames(1);
 		Assert.Equal(new[] { bonus }, GameCore.inst.getNewCards());
+		// New cards that reach a library in delete mode are put aside; the bonus card is not bought.
+		Game.Start("Fleet", FullLibrary);
+		Game.ClickOn("Button", Text.dataBanksText[10]);
+		uLink.Network.SendToClient("ReceiveNewCards", "[64]", 66);
+		Game.Frames(3);
+		Assert.Empty(Game.Rpcs("BuyBonusCard"));
+		Assert.Equal(30, UserPlayer.DarkMatter);
+		Assert.Null(GameCore.inst.getNewCards());
 	}
 
 	[Fact]
@@ -238,7 +246,8 @@ public class FleetTests
 		ChatHandler.GetAwardMessage(3, "x", "5");
 		ChatHandler.GetAwardMessage(6, "x", "7");
 		Assert.Equal(count, messages.Count);
-		ChatHandler.GetAwardMessage(1, "\uE001", "0");
+		uLink.Network.SendToClient("ReceiveAward", 1, "\uE001", "");
+		Game.Frames(3);
 		Assert.Equal(Text.ChatAwards[1].Replace("%p", Text.cNames[1]), messages[0].message);
 		for (int i = 0; i < 120; i++)
 			ChatHandler.GetChatMessage("p", 1, "line " + i);

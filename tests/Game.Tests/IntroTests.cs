@@ -14,10 +14,14 @@ public class IntroTests
 		Game.Frames(30);
 		Game.ClickOn("Button", Text.introText[1]);
 		Game.Frames(10);
+		Intro intro = (Intro)Object.FindObjectsOfType(typeof(Intro))[0];
 		for (int caption = 2; caption <= 16; caption += 2)
 		{
 			if (caption == 2 || caption == 8 || caption == 12)
 				Game.Frames(10);
+			// The pig's pose is shown again unmoved after the drift toward the captain.
+			if (caption == 14)
+				Assert.Equal(new Vector3(0, 2, -5).ToString(), intro.cam.transform.position.ToString());
 			Assert.NotNull(Game.Drawn("Label", Text.introText[caption]));
 			Game.ClickOn("Button", Text.introText[caption + 1]);
 			Game.Frames(2);
