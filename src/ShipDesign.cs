@@ -1171,7 +1171,7 @@ public class ShipDesign : uLink.MonoBehaviour
         chassisHeight = offsetX;
     }
 
-    private bool checkSize(int slotSize, int weaponSize, bool weaponUsesAmmo)
+    public static bool checkSize(int slotSize, int weaponSize, bool weaponUsesAmmo)
     {
         if (slotSize == 6)
             return weaponSize == 2 && weaponUsesAmmo;

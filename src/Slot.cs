@@ -36,7 +36,7 @@ public class Slot : MonoBehaviour
 	public void setDefault()
 	{
 		Weapon wanted = ShipDesign.selectedWep;
-		if(wanted != null && fits(wanted.size, wanted.ammo))
+		if(wanted != null && ShipDesign.checkSize(size, wanted.size, wanted.ammo > 0))
 		{
 			ShipDesign.selectedWep = null;
 			setWeapon(wanted);
@@ -47,17 +47,12 @@ public class Slot : MonoBehaviour
 		foreach(WeaponDataClient w in ConfigurationClient.weaponDat)
 		{
 			bool unlocked = UserPlayer.WEAPONS[w.id] || (!w.isUpgrade && w.levelRequired <= UserPlayer.LEVEL);
-			if(unlocked && fits(w.size, w.ammo))
+			if(unlocked && ShipDesign.checkSize(size, w.size, w.ammo > 0))
 			{
 				setWeapon(Gfx.inst.weapons[w.id]);
 				return;
 			}
 		}
-	}
-
-	bool fits(int weaponSize, int ammo)
-	{
-		return size == 6 ? weaponSize == 2 && ammo > 0 : weaponSize == size || (size == 4 && weaponSize == 2);
 	}
 
 	/// <summary>
