@@ -179,9 +179,9 @@ public class ShipDesign : uLink.MonoBehaviour
         if (bits[0].Equals(string.Empty)) return;
         // Every Chassis in the scene is destroyed, including any station preview, before the new
         // one is spawned.
-        var studentObjects = FindObjectsOfType(typeof(Chassis));
-        foreach (var student in studentObjects)
-            Destroy(((Chassis)student).gameObject);
+        var chassisObjects = FindObjectsOfType(typeof(Chassis));
+        foreach (var chassisObject in chassisObjects)
+            Destroy(((Chassis)chassisObject).gameObject);
 
         GameObject newChassis = (GameObject)Instantiate(Gfx.inst.chassies[int.Parse(bits[0])].gameObject, shipCenter.position, shipCenter.rotation);
         newChassis.transform.parent = shipCenter;
@@ -197,12 +197,12 @@ public class ShipDesign : uLink.MonoBehaviour
         {
             return;
         }
-        string test = currentChassis.SaveToString();
+        string design = currentChassis.SaveToString();
         // Only a non-empty string that differs from the stored one is written, so an empty save
         // never wipes a stored design.
-        if (test != null && test.Length > 0 && !test.Equals(UserPlayer.ChassisDesigns[currentDesign]))
+        if (design != null && design.Length > 0 && !design.Equals(UserPlayer.ChassisDesigns[currentDesign]))
         {
-            UserPlayer.ChassisDesigns[currentDesign] = test;
+            UserPlayer.ChassisDesigns[currentDesign] = design;
         }
     }
 
@@ -285,9 +285,9 @@ public class ShipDesign : uLink.MonoBehaviour
         clearChassis();
         currentDesign = 16;
         
-        var studentObjects = FindObjectsOfType(typeof(Chassis));
-        foreach (var student in studentObjects)
-            Destroy(((Chassis)student).gameObject);
+        var chassisObjects = FindObjectsOfType(typeof(Chassis));
+        foreach (var chassisObject in chassisObjects)
+            Destroy(((Chassis)chassisObject).gameObject);
         
         GameObject newChassis = (GameObject)Instantiate(Gfx.inst.chassies[16].gameObject, shipCenter.position, shipCenter.rotation);
         newChassis.AddComponent(typeof(StationDesign));
@@ -306,7 +306,7 @@ public class ShipDesign : uLink.MonoBehaviour
 		bool canKeepStation = UserPlayer.LEVEL >= 15;
 		
         shipArea.setViewRect(new Rect(0, 0, windowWidth, chassisHeight));
-        bool b = shipArea.start() && buttonsActive;
+        bool active = shipArea.start() && buttonsActive;
         GUI.Box(new Rect(0, 0, windowWidth, chassisHeight), string.Empty, GUI.skin.customStyles[3]);
         chassisY += 5;
 		if (canKeepStation)
@@ -324,7 +324,7 @@ public class ShipDesign : uLink.MonoBehaviour
 		    GUI.skin.label.alignment = TextAnchor.UpperRight;
 		    GameCore.setFont(18);
 		    GUI.Label(new Rect(0, chassisY, windowWidth * 2 / 3, chassisHeight), StationDesign.GetStationName());
-		    if (GUI.Button(new Rect(0, chassisY, windowWidth, chassisHeight), string.Empty, new GUIStyle()) && b)
+		    if (GUI.Button(new Rect(0, chassisY, windowWidth, chassisHeight), string.Empty, new GUIStyle()) && active)
 			{
                 if (selectedSection != 3)
                 OpenStationDesign();
@@ -360,7 +360,7 @@ public class ShipDesign : uLink.MonoBehaviour
 		                    GameCore.setFont(18);
 		                    GUI.Label(new Rect(0, chassisY, windowWidth * 2 / 3, chassisHeight), text);
 		                    GameCore.setFont(24);
-		                    if (GUI.Button(new Rect(0, chassisY, windowWidth, chassisHeight), string.Empty, new GUIStyle()) && b)
+		                    if (GUI.Button(new Rect(0, chassisY, windowWidth, chassisHeight), string.Empty, new GUIStyle()) && active)
 		                    {
 		                        Gfx.inst.SelectHex();
 		                        clearChassis();
@@ -402,7 +402,7 @@ public class ShipDesign : uLink.MonoBehaviour
 		                    GameCore.setFont(24);
 		                    if (darkMatterPrice == 0)
 							{
-								if (GUI.Button(new Rect(0, chassisY, windowWidth, chassisHeight), string.Empty, new GUIStyle()) && b &&
+								if (GUI.Button(new Rect(0, chassisY, windowWidth, chassisHeight), string.Empty, new GUIStyle()) && active &&
 								    GameCore.spendCash(ConfigurationClient.costs[Gfx.inst.chassies[i].levelRequired], "Chassis"))
 		                    	{
 		                        	Gfx.inst.SpeedUp();
@@ -411,7 +411,7 @@ public class ShipDesign : uLink.MonoBehaviour
 							}
 							else
 							{
-								if (GUI.Button(new Rect(0, chassisY, windowWidth, chassisHeight), string.Empty, new GUIStyle()) && b &&
+								if (GUI.Button(new Rect(0, chassisY, windowWidth, chassisHeight), string.Empty, new GUIStyle()) && active &&
 								    GameCore.spendCashAndDarkMatter(ConfigurationClient.costs[Gfx.inst.chassies[i].levelRequired], darkMatterPrice, "Chassis"))
 								{
 									if (darkMatterPrice > 0)
@@ -645,7 +645,7 @@ public class ShipDesign : uLink.MonoBehaviour
         int btnHeight = 75;
         int screenWidth = 300;
         int screenX = GameCore.originalWidth - screenWidth;
-        int x = 0;
+        int level = 0;
         int screenY = GameCore.originalHeight - 75 - 75;
         int y = 0;
 		int buyDM = 0;
@@ -706,7 +706,7 @@ public class ShipDesign : uLink.MonoBehaviour
         if (chassisHeight < screenY) // this is for an edge case, if scrolling is not allowed screen will be shifted outside view
             screenX += 32;
         upgradeArea.setViewRect(new Rect(0, 0, screenWidth, chassisHeight));
-        bool b = upgradeArea.start() && buttonsActive;
+        bool active = upgradeArea.start() && buttonsActive;
         GUI.Box(new Rect(0, 0, screenWidth, chassisHeight), string.Empty, GUI.skin.customStyles[3]);
 
         GUI.skin.label.alignment = TextAnchor.UpperRight;
@@ -720,20 +720,20 @@ public class ShipDesign : uLink.MonoBehaviour
         {
             if (currentChassis.footPrint <= 0.5f)
             {
-                x = UserPlayer.getChassisLevel(currentChassis.id, 0);
-                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, x / 10f);
-                if (x < 10)
+                level = UserPlayer.getChassisLevel(currentChassis.id, 0);
+                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, level / 10f);
+                if (level < 10)
                 {
                     GUI.Label(new Rect(0, y, screenWidth - btnHeight, 30), Text.titleText[4]);
                 
                     // The level price is a tenth of the chassis unlock cost for each level it will
                     // reach. Example: base 1000 at level 3 costs 1000*4/10 = 400. Levels 5 and up
                     // add 1 premium currency.
-                    long cost = ConfigurationClient.costs[Gfx.inst.chassies[currentChassis.id].levelRequired] * (x + 1) / 10;
-					dmBonus = buyDM + EnhancePrice(x >= 5 ? 1 : 0);
+                    long cost = ConfigurationClient.costs[Gfx.inst.chassies[currentChassis.id].levelRequired] * (level + 1) / 10;
+					dmBonus = buyDM + EnhancePrice(level >= 5 ? 1 : 0);
 					drawCash(0, y + 30, screenWidth - btnHeight - 20, 40, cost, dmBonus);
 					
-					if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && b && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.buttonText[36]))
+					if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && active && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.buttonText[36]))
 					{
 						if (dmBonus > 0)
 							UserPlayer.Record("UpgradeEvasion");
@@ -741,7 +741,7 @@ public class ShipDesign : uLink.MonoBehaviour
                         // waiting is set before the RPC so another press cannot repeat the
                         // purchase before the server answers.
                         RequestManager.waiting = true;
-						GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_CHASSIS, currentChassis.id, 0, x, dmBonus });
+						GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_CHASSIS, currentChassis.id, 0, level, dmBonus });
 					}
                     y += 60;
                 }
@@ -754,22 +754,22 @@ public class ShipDesign : uLink.MonoBehaviour
             }
             else
             {
-                x = UserPlayer.getChassisLevel(currentChassis.id, 0);
-                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, x / 10f);
-                if (x < 10)
+                level = UserPlayer.getChassisLevel(currentChassis.id, 0);
+                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, level / 10f);
+                if (level < 10)
                 {
                     GUI.Label(new Rect(0, y, screenWidth - btnHeight, 30), Text.titleText[5]);
-                    long cost = ConfigurationClient.costs[Gfx.inst.chassies[currentChassis.id].levelRequired] * (x + 1) / 10;
-					dmBonus = buyDM + EnhancePrice(x >= 5 ? 1 : 0);
+                    long cost = ConfigurationClient.costs[Gfx.inst.chassies[currentChassis.id].levelRequired] * (level + 1) / 10;
+					dmBonus = buyDM + EnhancePrice(level >= 5 ? 1 : 0);
 					drawCash(0, y + 30, screenWidth - btnHeight - 20, 40, cost, dmBonus);
 
-					if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && b && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.buttonText[37]))
+					if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && active && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.buttonText[37]))
 					{
 						if (dmBonus > 0)
 							UserPlayer.Record("UpgradeArmour");
 						Gfx.inst.SpeedUp();
                         RequestManager.waiting = true;
-						GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_CHASSIS, currentChassis.id, 0, x, dmBonus });
+						GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_CHASSIS, currentChassis.id, 0, level, dmBonus });
 					}
                     y += 60;
                 }
@@ -782,23 +782,23 @@ public class ShipDesign : uLink.MonoBehaviour
             }
             if (UserPlayer.LEVEL >= 13)
             {
-                x = UserPlayer.getChassisLevel(currentChassis.id, 2);
-                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, x / 10f);
-                if (x < 10)
+                level = UserPlayer.getChassisLevel(currentChassis.id, 2);
+                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, level / 10f);
+                if (level < 10)
                 {
                     GUI.Label(new Rect(0, y, screenWidth - btnHeight, 30), Text.titleText[6]);
-                    long cost = ConfigurationClient.costs[Gfx.inst.chassies[currentChassis.id].levelRequired] * (x + 1) / 10;
+                    long cost = ConfigurationClient.costs[Gfx.inst.chassies[currentChassis.id].levelRequired] * (level + 1) / 10;
 					dmBonus = buyDM + EnhancePrice(1);
 					
 					drawCash(0, y + 30, screenWidth - btnHeight - 20, 40, cost, dmBonus);
 
-					if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && b && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.buttonText[38]))
+					if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && active && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.buttonText[38]))
 					{
 						if (dmBonus > 0)
 							UserPlayer.Record("UpgradeShields");
 						Gfx.inst.SpeedUp();
                         RequestManager.waiting = true;
-						GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_CHASSIS, currentChassis.id, 2, x, dmBonus });
+						GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_CHASSIS, currentChassis.id, 2, level, dmBonus });
 					}
                     y += 60;
                 }
@@ -809,29 +809,29 @@ public class ShipDesign : uLink.MonoBehaviour
                     y += 60;
                 }
             }
-            x = UserPlayer.getChassisLevel(currentChassis.id, 1);
-            drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, x / 2.0f);
-            if (x < 2)
+            level = UserPlayer.getChassisLevel(currentChassis.id, 1);
+            drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, level / 2.0f);
+            if (level < 2)
             {
                 GUI.Label(new Rect(0, y, screenWidth - btnHeight, 30), Text.titleText[7]);
                 // Rank costs (level + 2) times the base: 2x for the first rank and 3x for the
                 // second, with a per-chassis premium currency price on top.
-                long cost = ConfigurationClient.costs[Gfx.inst.chassies[currentChassis.id].levelRequired] * (x + 2);
+                long cost = ConfigurationClient.costs[Gfx.inst.chassies[currentChassis.id].levelRequired] * (level + 2);
 				dmBonus = buyDM;
-				if (x == 0)
+				if (level == 0)
 					dmBonus += EnhancePrice(ConfigurationClient.chassisDat[currentChassis.id].rank1DarkMatter);
-				if (x == 1)
+				if (level == 1)
 					dmBonus += EnhancePrice(ConfigurationClient.chassisDat[currentChassis.id].rank2DarkMatter);
 
 				drawCash(0, y + 30, screenWidth - btnHeight - 20, 40, cost, dmBonus);
 
-				if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && b && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.buttonText[39]))
+				if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && active && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.buttonText[39]))
 				{
 					if (dmBonus > 0)
 						UserPlayer.Record("UpgradeRank");
 					Gfx.inst.SpeedUp();
 					RequestManager.waiting = true;
-					GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_CHASSIS, currentChassis.id, 1, x, dmBonus });
+					GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_CHASSIS, currentChassis.id, 1, level, dmBonus });
 				}
                 y += 60;
             }
@@ -841,27 +841,27 @@ public class ShipDesign : uLink.MonoBehaviour
                 GUI.Label(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+", GUI.skin.customStyles[10]);
                 y += 60;
             }
-            x = UserPlayer.getChassisLevel(currentChassis.id, 3);
+            level = UserPlayer.getChassisLevel(currentChassis.id, 3);
             // Extra module space is offered only while a module slot is locked; it costs 25
             // premium currency and no cash.
-            if (x < 2 && unusedMods)
+            if (level < 2 && unusedMods)
             {
-                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, x / 2.0f);
+                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, level / 2.0f);
                 GUI.Label(new Rect(0, y, screenWidth - btnHeight, 30), Text.titleText[8]);
 				drawCash(0, y + 30, screenWidth - btnHeight - 20, 40, 0, EnhancePrice(25));
 
-                if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && b && GameCore.spendDarkMatter(25, Text.buttonText[40]))
+                if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && active && GameCore.spendDarkMatter(25, Text.buttonText[40]))
                 {
                     UserPlayer.Record("UpgradeModules");
                     Gfx.inst.SpeedUp();
                     RequestManager.waiting = true;
-					GameCore.inst.networkView.RPC("UpgradeItem", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_CHASSIS, currentChassis.id, 3, x });
+					GameCore.inst.networkView.RPC("UpgradeItem", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_CHASSIS, currentChassis.id, 3, level });
 				}
                 y += 60;
             }
-            else if (x > 0)
+            else if (level > 0)
             {
-                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, x / 2.0f);
+                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, level / 2.0f);
                 GUI.Label(new Rect(0, y, screenWidth - btnHeight, 30), Text.titleText[8]);
                 y += 60;
             }
@@ -904,34 +904,34 @@ public class ShipDesign : uLink.MonoBehaviour
         foreach (WeaponDataClient weapon in ConfigurationClient.weaponDat)
 			if (weps[weapon.id] && weapon.size < 5)
             {
-                x = UserPlayer.getWeaponLevel(weapon.id, 0);
-                int y2 = UserPlayer.getWeaponLevel(weapon.id, 1);
+                level = UserPlayer.getWeaponLevel(weapon.id, 0);
+                int rangeLevel = UserPlayer.getWeaponLevel(weapon.id, 1);
                 GameCore.setFont(32);
                 y += 5;
                 GUI.Label(new Rect(0, y, screenWidth, 40), weapon.weaponName);
                 GameCore.setFont(24);
                 y += 35;
-                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, x / 10f);
-                if (x < 10)
+                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, level / 10f);
+                if (level < 10)
                 {
                     GUI.Label(new Rect(0, y, screenWidth - btnHeight, 40), Text.titleText[9]);
 					
-					long cost = ConfigurationClient.costs[weapon.levelRequired] * (x + 1) / 10;
+					long cost = ConfigurationClient.costs[weapon.levelRequired] * (level + 1) / 10;
 					// Weapon upgrades add a flat 1 premium currency from level 5, not put through
 					// EnhancePrice as chassis upgrades are.
-					dmBonus = buyDM + (x >= 5 ? 1 : 0);
+					dmBonus = buyDM + (level >= 5 ? 1 : 0);
 
 					drawCash(0, y + 30, screenWidth - btnHeight - 20, 40, cost, dmBonus);
 					
                     if (UserPlayer.WEAPONS[weapon.id] || !weapon.isUpgrade)
 					{
-                        if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && b && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.titleText[9]))
+                        if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && active && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.titleText[9]))
                         {
                             if (dmBonus > 0)
                                 UserPlayer.Record("UpgradeDamage");
                             Gfx.inst.SpeedUp();
                             RequestManager.waiting = true;
-							GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_WEAPON, weapon.id, 0, x, dmBonus });
+							GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_WEAPON, weapon.id, 0, level, dmBonus });
                         }
 					}
 					else
@@ -944,25 +944,25 @@ public class ShipDesign : uLink.MonoBehaviour
                     GUI.Label(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+", GUI.skin.customStyles[10]);
                     y += 60;
                 }
-                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, y2 / 10f);
-                if (y2 < 10)
+                drawLevelBar(5, y + 4, screenWidth / 2 - 24, 24, rangeLevel / 10f);
+                if (rangeLevel < 10)
                 {
                     GUI.Label(new Rect(0, y, screenWidth - btnHeight, 40), Text.titleText[10]);
                 
-					long cost = ConfigurationClient.costs[weapon.levelRequired] * (y2 + 1) / 10;
-					dmBonus = buyDM + (y2 >= 5 ? 1 : 0);
+					long cost = ConfigurationClient.costs[weapon.levelRequired] * (rangeLevel + 1) / 10;
+					dmBonus = buyDM + (rangeLevel >= 5 ? 1 : 0);
                 
                 	drawCash(0, y + 30, screenWidth - btnHeight - 20, 40, cost, dmBonus);
 
                     if (UserPlayer.WEAPONS[weapon.id] || !weapon.isUpgrade)
 					{
-                        if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && b && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.titleText[10]))
+                        if (RequestManager.B(new Rect(screenWidth - btnHeight, y, btnHeight, 40), "+") && active && GameCore.spendCashAndDarkMatter(cost, dmBonus, Text.titleText[10]))
                         {
                             if (dmBonus > 0)
                                 UserPlayer.Record("UpgradeRange");
                             Gfx.inst.SpeedUp();
                             RequestManager.waiting = true;
-							GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_WEAPON, weapon.id, 1, y2, dmBonus });
+							GameCore.inst.networkView.RPC("UpgradeItemWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UPGRADE_WEAPON, weapon.id, 1, rangeLevel, dmBonus });
                         }
 					}
 					else
@@ -996,7 +996,7 @@ public class ShipDesign : uLink.MonoBehaviour
         int buttonTotalWidth = 300;
         int offsetX = 0;
         weaponArea.setViewRect(new Rect(0, 0, buttonTotalWidth, chassisHeight));
-        bool b = weaponArea.start() && buttonsActive;
+        bool active = weaponArea.start() && buttonsActive;
         GUI.skin.label.alignment = TextAnchor.UpperRight;
         int[] weapCount = new int[Gfx.inst.weapons.Length];
         bool[] weapSize = new bool[7];
@@ -1046,7 +1046,7 @@ public class ShipDesign : uLink.MonoBehaviour
 						
                         if (canHaz)
                         {
-                            if (GUI.Button(new Rect(buttonTotalWidth - sizePerIcon, offsetX, sizePerIcon, sizePerIcon), Text.titleText[11]) && b)
+                            if (GUI.Button(new Rect(buttonTotalWidth - sizePerIcon, offsetX, sizePerIcon, sizePerIcon), Text.titleText[11]) && active)
                             {
                                 Gfx.inst.EquipWeapon();
                                 if (weapon.size != 5)
@@ -1086,7 +1086,7 @@ public class ShipDesign : uLink.MonoBehaviour
                         }
                         else if (weapon.size == 5)
                         {
-                            if (GUI.Button(new Rect(buttonTotalWidth - sizePerIcon, offsetX, sizePerIcon, sizePerIcon), Text.titleText[12]) && b)
+                            if (GUI.Button(new Rect(buttonTotalWidth - sizePerIcon, offsetX, sizePerIcon, sizePerIcon), Text.titleText[12]) && active)
                             {
                                 Gfx.inst.UnequipModule();
                                 foreach (Slot s in currentChassis.getSlots())
@@ -1118,7 +1118,7 @@ public class ShipDesign : uLink.MonoBehaviour
                     else if (!UserPlayer.WEAPONS[weapon.id])
                     {
                         int darkMatterPrice = EnhancePrice(ConfigurationClient.weaponDat[weapon.id].unlockDarkMatter);
-                        if (RequestManager.B(new Rect(buttonTotalWidth - sizePerIcon, offsetX, sizePerIcon, sizePerIcon), Text.titleText[13]) && b)
+                        if (RequestManager.B(new Rect(buttonTotalWidth - sizePerIcon, offsetX, sizePerIcon, sizePerIcon), Text.titleText[13]) && active)
                         {
                             if (darkMatterPrice == 0)
 							{
@@ -1128,9 +1128,6 @@ public class ShipDesign : uLink.MonoBehaviour
                                     RequestManager.waiting = true;
 	                                UserPlayer.WEAPONS[weapon.id] = true;
 									GameCore.inst.networkView.RPC("UpgradeLevel", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.UNLOCK_WEAPON, weapon.id });
-	                                // Sets the static selectedWep right after unlocking; the
-	                                // comment says it is to auto-equip the new weapon if there is
-	                                // space.
 	                                selectedWep = Gfx.inst.weapons[weapon.id]; // auto-equip the new weapon if there is space
 	                            }
 							}
@@ -1185,10 +1182,10 @@ public class ShipDesign : uLink.MonoBehaviour
     {
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, GameCore.guiScaling);
         GUI.skin = GameCore.inst.skin;
-		bool canPlayerH8 = true;
+		bool buttonsActive = true;
 		if (BuyPopup.open)
-			canPlayerH8 = false;
-		rotateShip(canPlayerH8);
+			buttonsActive = false;
+		rotateShip(buttonsActive);
         int chatHeight = 50;
         int screenX = GameCore.originalWidth - 200 - 32 - 200;
         int screenY = GameCore.originalHeight - GameCore.baseBarHeight() - 125 - 50;
@@ -1365,20 +1362,20 @@ public class ShipDesign : uLink.MonoBehaviour
 
         if (selectedSection == 0 || selectedSection == 3)
         {
-            DrawChassises(canPlayerH8);
+            DrawChassises(buttonsActive);
         }
 
         if (selectedSection == 1)
         {
-            DrawUpgrades(canPlayerH8);
+            DrawUpgrades(buttonsActive);
         }
 
         if (selectedSection == 2)
-            DrawWeapons(canPlayerH8);
+            DrawWeapons(buttonsActive);
 
         if (selectedSection != 3)
         {
-            drawShipUpgrades(canPlayerH8);
+            drawShipUpgrades(buttonsActive);
         }
         else
         {
