@@ -292,7 +292,7 @@ public class BattleBoostPopup
         int optionWidth = (totalWidth - spacing * 2) / 3;
         int pos = 50;
 
-        bool hasDarkMatter = false;
+        bool lacksDarkMatter = false;
         bool alreadyHave = false;
 
         foreach (var b in boosts)
@@ -318,7 +318,7 @@ public class BattleBoostPopup
             }
             else if (UserPlayer.DarkMatter < 5)
             {
-                hasDarkMatter = true;
+                lacksDarkMatter = true;
                 GUI.Button(buttonPos, Text.getBoost, GameCore.inst.skin.customStyles[3]);
                 GUI.DrawTexture(dmPos, GameCore.inst.darkMatterTex);
             }
@@ -339,7 +339,7 @@ public class BattleBoostPopup
 
         GameCore.setFont(32);
 
-        if (hasDarkMatter && !alreadyHave)
+        if (lacksDarkMatter && !alreadyHave)
         {
             GUI.color = Color.black;
 

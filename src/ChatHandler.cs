@@ -245,9 +245,9 @@ public class ChatHandler : MonoBehaviour
 		// often negative, so the content grows by that amount.
 		chatHeight = chatHeight - y;
 		
-		Rect sendChatButton = new Rect(rect.x, rect.y, 100, 50);
+		Rect closeChatButton = new Rect(rect.x, rect.y, 100, 50);
 		
-		GUI.Button(sendChatButton, Text.CloseChat);
+		GUI.Button(closeChatButton, Text.CloseChat);
 		
 		// Counts as at the base when the scroll offset reaches the last full view of content.
 		atChatBase = chatScrollPosition.y >= (chatHeight - rect.height);
@@ -262,7 +262,7 @@ public class ChatHandler : MonoBehaviour
 		// Closing happens on mouse down over the button area, not on the button's click result.
 		if(Input.GetMouseButton(0))
 		{
-			if(sendChatButton.Contains( MousePos ) )
+			if(closeChatButton.Contains( MousePos ) )
 			{
 				chatOpen = false;
 			}

@@ -87,8 +87,8 @@ public class ChatMessage
 		{
 			GUI.color = Color.white;
 			// Stars take one line's height, aligned with the top of a possibly wrapped message.
-			float height2 = GUI.skin.label.CalcHeight( new GUIContent("X"), 100);
-			Gfx.RenderRankStars(senderRank, new Rect(0, y, 100, height2));
+			float lineHeight = GUI.skin.label.CalcHeight( new GUIContent("X"), 100);
+			Gfx.RenderRankStars(senderRank, new Rect(0, y, 100, lineHeight));
 		}
 		
 		return y;

@@ -387,15 +387,15 @@ public class LevelupPopup : MonoBehaviour
 			
 			// Height is capped at 70 and width follows the 212:88 icon ratio, e.g. 70 high gives
 			// about 169 wide.
-			float ysize2 = ysize;
-			if(ysize2 > 70)
+			float iconHeight = ysize;
+			if(iconHeight > 70)
 			{
-				ysize2 = 70;
+				iconHeight = 70;
 			}
 			
 			// The weapon sheet is a 6x6 grid: column iconID/6, row iconID%6, each cell about 1/6
 			// of the texture.
-			GUI.DrawTextureWithTexCoords(new Rect(xoffset * 4, yLast, ysize2 * 212.0f / 88.0f, ysize2), 
+			GUI.DrawTextureWithTexCoords(new Rect(xoffset * 4, yLast, iconHeight * 212.0f / 88.0f, iconHeight), 
 										Gfx.inst.weaponTex, new Rect((iconID / 6) * 0.167f, (iconID % 6) * 0.167f, 0.167f, 0.167f));
 			GUI.skin.label.alignment = TextAnchor.LowerCenter;
 			GameCore.setFont(24);

@@ -34,9 +34,9 @@ public class NamePacker : MonoBehaviour
 		
 		GUI.Label(new Rect(0, 100, 400, 50), packedName.Length.ToString());
 		
-		string ret2 = UnpackName(packedName);
+		string unpackedName = UnpackName(packedName);
 		
-		GUI.Label(new Rect(0, 150, 400, 50), ret2);
+		GUI.Label(new Rect(0, 150, 400, 50), unpackedName);
 	}
 	
 	string PackName(string name)
