@@ -201,13 +201,12 @@ public class FleetCore : uLink.MonoBehaviour {
 
 	public int cardsInFleet()
 	{
-		int num = 0;
+		int count = 0;
 		for(int i=0;i<fleet.Length;i++)
 		{
-			int v = ((fleet[i]/8)&3)+1;
-			num += v;
+			count += ((fleet[i]/8)&3)+1;
 		}
-		return num;
+		return count;
 	}
 
 	public void drawFleets(int left,int top,int wid,int hei, bool buttonsActive)
@@ -235,7 +234,7 @@ public class FleetCore : uLink.MonoBehaviour {
 		int cardsShown = 0;
 		for(int i=0;i<fleet.Length;i++)
 		{
-			int cardID = (int)(fleet[i]/32);
+			int cardID = fleet[i]/32;
 			int style = (fleet[i]/8)&3;
 			int invStyle = fleet[i]%8;
 			FleetComponentClient comp = FleetComponentClient.getComponent(cardID);
@@ -374,7 +373,7 @@ public class FleetCore : uLink.MonoBehaviour {
 				cardData = -cardData;
 				locked = true;
 			}
-			int cardID = (int)(cardData/32);
+			int cardID = cardData/32;
 			int style = ((cardData/8)&3)+1;
 			int invStyle = cardData%8;
 

@@ -841,14 +841,14 @@ public class HomeSystem: uLink.MonoBehaviour {
 		int r = 80;
 
 
-		bool b;
+		bool ready;
 		
 		long rehire = 24*60*60;
 		
 		long now = GameCore.TimeNowCLIENT;
 		
-		// b is true once the merc's cooldown time has passed.
-		b = merc.lastTimeUsed - now <= 0;
+		// ready is true once the merc's cooldown time has passed.
+		ready = merc.lastTimeUsed - now <= 0;
 		
 		long diff = 0;
 		
@@ -866,7 +866,7 @@ public class HomeSystem: uLink.MonoBehaviour {
 		
 		int labelX = 180;
 		
-		if(b)
+		if(ready)
 		{
 			GUI.skin.label.alignment = TextAnchor.MiddleLeft;
 			GUI.Label(new Rect(x+r+5,y+48,labelX-5*2,32),Text.mercText[0]);
@@ -878,7 +878,7 @@ public class HomeSystem: uLink.MonoBehaviour {
 			GUI.Label(new Rect(x+r+5,y+48,labelX-5*2,32),Text.mercText[1]);
 			// Prep cost scales with the remaining cooldown plus a 5% base. With hireCost 2000 and
 			// 12 h left, diff = 129600 s, so 2000*129600/1728000 + 100 = 250.
-			diff = (long)(merc.lastTimeUsed - (now-rehire));
+			diff = merc.lastTimeUsed - (now-rehire);
 			diff = merc.hireCost*diff/(rehire*20) + merc.hireCost/20;
 			
 			GameCore.drawCashCost(x + r+100,y+48+4,diff);
@@ -915,7 +915,7 @@ public class HomeSystem: uLink.MonoBehaviour {
 		if(FleetComponentClient.getComponent(merc.mercCard) != null)
 			numShips = FleetComponentClient.getComponent(merc.mercCard).numShips();
 
-		if(b)
+		if(ready)
 		{
 			if(GUI.Button(new Rect(x+width-150,y+height-40+10,150,40),Text.mercText[7]) && active)
 			{
@@ -969,16 +969,16 @@ public class HomeSystem: uLink.MonoBehaviour {
 		else
 		{
 			//Render out mercenaries
-			int selMerc = -1;
+			int action = -1;
 			MercDataClient selectedM = null;
 
 			foreach(MercDataClient m in UserPlayer.MERCENARIES)
 			{
 
-				int e = drawMercenary(x,y,m,active);
-				if(e != -1)
+				int result = drawMercenary(x,y,m,active);
+				if(result != -1)
 				{
-					selMerc = e;
+					action = result;
 					selectedM = m;
 				}
 				
@@ -997,11 +997,11 @@ public class HomeSystem: uLink.MonoBehaviour {
 			// does not alter the collection being enumerated.
 			if(selectedM != null)
 			{
-				if(selMerc == Connection.FIRE_MERCENARY)
+				if(action == Connection.FIRE_MERCENARY)
 				{
 					UserPlayer.MERCENARIES.Remove(selectedM);
 				}
-				GameCore.inst.networkView.RPC("UpdatePlayer",GameCore.inst.sendMode,selMerc,selectedM.id.ToString());
+				GameCore.inst.networkView.RPC("UpdatePlayer",GameCore.inst.sendMode,action,selectedM.id.ToString());
 			}
 
 			if(x > 0)
@@ -1049,18 +1049,18 @@ public class HomeSystem: uLink.MonoBehaviour {
 					GUI.skin.customStyles[3].alignment = TextAnchor.MiddleCenter;
 					GUI.Box(new Rect(x+mercWid,y,100,height/2),Text.MinMerc,GUI.skin.customStyles[3]);
 					string thresh = GUI.TextField(new Rect(x+mercWid + 100,y,mercWid-100,height/2),""+min);
-					long mess = 0;
+					long parsed = 0;
 					// Text that fails to parse leaves the previous value unchanged.
-					if(long.TryParse(thresh,out mess))
+					if(long.TryParse(thresh,out parsed))
 					{
-						min = mess;
+						min = parsed;
 					}
 					GUI.Box(new Rect(x+mercWid,y+height/2,100,height/2),Text.MaxMerc,GUI.skin.customStyles[3]);
 					thresh = GUI.TextField(new Rect(x+mercWid + 100,y+height/2,mercWid-100,height/2),""+max);
 					
-					if(long.TryParse(thresh,out mess))
+					if(long.TryParse(thresh,out parsed))
 					{
-						max = mess;
+						max = parsed;
 					}
 					y+=height*2;
 				}
