@@ -149,11 +149,11 @@ public class BattleBoostPopup
         boosts = postSet;
     }
 
-    static bool HasThing(int[] wepIds, bool[] weps)
+    static bool HasThing(int[] ids, bool[] present)
     {
-        foreach (int i in wepIds)
+        foreach (int i in ids)
         {
-            if (weps[i])
+            if (present[i])
             {
                 return true;
             }

@@ -836,9 +836,9 @@ public class HomeSystem: uLink.MonoBehaviour {
 			return -1;
 		
 		int width = (GameCore.originalWidth - GameCore.navigationBarWidth()-25-32)/2;
-		int height = 120;
+		int height = MERC_DISPLAY_HEIGHT;
 
-		int r = 80;
+		int iconSize = 80;
 
 
 		bool ready;
@@ -855,38 +855,38 @@ public class HomeSystem: uLink.MonoBehaviour {
 		GUI.Box(new Rect(x,y,width,height),string.Empty);
 		
 		int icon = merc.icon;
-		GUI.Box(new Rect(x+3,y+3,r,r),string.Empty,GUI.skin.customStyles[3]);
+		GUI.Box(new Rect(x+3,y+3,iconSize,iconSize),string.Empty,GUI.skin.customStyles[3]);
 		
 		// The icon atlas is a 4x4 grid. icon/4 picks the column and icon%4 the row, with a 0.005
 		// inset and 0.24 cell size to avoid bleeding.
-		GUI.DrawTextureWithTexCoords(new Rect(x+3+6,y+3+6,r-12,r-12),GameCore.inst.tex,new Rect(0.005f+0.25f*(icon/4),0.005f+0.25f*(icon%4),0.24f,0.24f));
+		GUI.DrawTextureWithTexCoords(new Rect(x+3+6,y+3+6,iconSize-12,iconSize-12),GameCore.inst.tex,new Rect(0.005f+0.25f*(icon/4),0.005f+0.25f*(icon%4),0.24f,0.24f));
 		
 		GUI.skin.label.normal.textColor = Color.white;
 		GUI.skin.label.alignment = TextAnchor.MiddleRight;
 		
-		int labelX = 180;
+		int labelWidth = 180;
 		
 		if(ready)
 		{
 			GUI.skin.label.alignment = TextAnchor.MiddleLeft;
-			GUI.Label(new Rect(x+r+5,y+48,labelX-5*2,32),Text.mercText[0]);
-			GameCore.drawCashCost(x + r+100,y+48+4,merc.hireCost);
+			GUI.Label(new Rect(x+iconSize+5,y+48,labelWidth-5*2,32),Text.mercText[0]);
+			GameCore.drawCashCost(x + iconSize+100,y+48+4,merc.hireCost);
 		}
 		else
 		{
 			GUI.skin.label.alignment = TextAnchor.MiddleLeft;
-			GUI.Label(new Rect(x+r+5,y+48,labelX-5*2,32),Text.mercText[1]);
+			GUI.Label(new Rect(x+iconSize+5,y+48,labelWidth-5*2,32),Text.mercText[1]);
 			// Prep cost scales with the remaining cooldown plus a 5% base. With hireCost 2000 and
 			// 12 h left, diff = 129600 s, so 2000*129600/1728000 + 100 = 250.
 			diff = merc.lastTimeUsed - (now-rehire);
 			diff = merc.hireCost*diff/(rehire*20) + merc.hireCost/20;
 			
-			GameCore.drawCashCost(x + r+100,y+48+4,diff);
+			GameCore.drawCashCost(x + iconSize+100,y+48+4,diff);
 		}
 		
 		
 		GUI.skin.label.normal.textColor = Color.white;
-		GUI.Label(new Rect(x+r+5,y+8,width-r-10,height),merc.name);
+		GUI.Label(new Rect(x+iconSize+5,y+8,width-iconSize-10,height),merc.name);
 		
 		// Remaining cooldown split into whole hours, minutes and seconds. Only the largest
 		// non-zero unit is shown.
@@ -897,19 +897,19 @@ public class HomeSystem: uLink.MonoBehaviour {
 
 		if(hours > 0)
 		{
-			GUI.Label(new Rect(x+10+r,y+32,width,height),Text.mercText[2]+hours + Text.mercText[4]);
+			GUI.Label(new Rect(x+10+iconSize,y+32,width,height),Text.mercText[2]+hours + Text.mercText[4]);
 		}
 		else if(minutes > 0)
 		{
-			GUI.Label(new Rect(x+10+r,y+32,width,height),Text.mercText[2]+minutes + Text.mercText[5]);
+			GUI.Label(new Rect(x+10+iconSize,y+32,width,height),Text.mercText[2]+minutes + Text.mercText[5]);
 		}
 		else if(seconds > 0)
 		{
-			GUI.Label(new Rect(x+10+r,y+32,width,height),Text.mercText[2]+seconds + Text.mercText[6]);
+			GUI.Label(new Rect(x+10+iconSize,y+32,width,height),Text.mercText[2]+seconds + Text.mercText[6]);
 		}
 		else
 		{
-			GUI.Label(new Rect(x+10+r,y+32,width,height),Text.mercText[3]);
+			GUI.Label(new Rect(x+10+iconSize,y+32,width,height),Text.mercText[3]);
 		}
 		int numShips = 1;
 		if(FleetComponentClient.getComponent(merc.mercCard) != null)
@@ -936,7 +936,7 @@ public class HomeSystem: uLink.MonoBehaviour {
 		}
 		
 		GameCore.setFont(12);
-		GUI.Label(new Rect(x+20,y+r+5,width-150-5,height-r-5),ShipDesign.calculateName(merc.mercShipDesign)+" x "+numShips);
+		GUI.Label(new Rect(x+20,y+iconSize+5,width-150-5,height-iconSize-5),ShipDesign.calculateName(merc.mercShipDesign)+" x "+numShips);
 		
 		return -1;
 	}
